@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Tiled2Unity
+{
+    // Associated with a group layer in Tiled
+    public class GroupLayer : Layer
+    {
+    }
+}

@@ -1,0 +1,11 @@
+/*
+ * Empty MonoBehaviour that adds no fields or behaviour of its own.
+ */
+using UnityEngine;
+
+namespace Tiled2Unity
+{
+    public class SortingLayerExposed : MonoBehaviour
+    {
+    }
+}
