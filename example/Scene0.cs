@@ -125,7 +125,7 @@ public static class Scene0
         BossIA ia = boss.AddComponent<BossIA>();
         ia.MaxX = 2;
         ia.MaxY = 1;
-        ia.Rango = 6;
+        ia.Rango = 4;
         ia.Vivo = true;
         ia.Ready = true;
         ia.player = player;

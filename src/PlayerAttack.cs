@@ -29,6 +29,10 @@ public class PlayerAttack : MonoBehaviour
                 hit.collider.gameObject.GetComponent<EnemyHP>().TakeDamage(tree.currentdamage);
                 Debug.Log("SI LE PEGA");
             }
+            else if (hit.collider != null && hit.collider.gameObject.CompareTag("Boss"))
+            {
+                hit.collider.gameObject.GetComponent<BossHP>().TakeDamage(tree.currentdamage);
+            }
             time = 0; //Cooldown en 0
         }
     }

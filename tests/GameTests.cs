@@ -86,6 +86,25 @@ public class GameTests
     }
 
     [Fact]
+    public void AttackHurtsTheBossUntilItDiesAndPays()
+    {
+        GameObject boss = Find("Boss");
+        Play(20);
+        Face(boss);
+        Play(1, KeyCode.Mouse0);
+        Assert.Equal(60, boss.GetComponent<BossHP>().currentHP);
+        for (int i = 0; i < 2; i++)
+        {
+            Play(20);
+            Face(boss);
+            Play(1, KeyCode.Mouse0);
+        }
+        Assert.Equal(-20, boss.GetComponent<BossHP>().currentHP);
+        Assert.Equal(10000, Get<SkillTree>("Player").recursos);
+        Assert.Equal("Death", boss.GetComponent<Animator>().state);
+    }
+
+    [Fact]
     public void ButtonBuysAnUpgrade()
     {
         SkillTree tree = Shop(3);
