@@ -36,6 +36,7 @@ namespace UnityEngine
         // Destroys every object of the scene and builds the scene registered under index.
         public static void Load(int index)
         {
+            objects.ForEach(o => o.inScene = false);
             objects.Clear();
             destroyed.Clear();
             awoken.Clear();
