@@ -27,13 +27,10 @@ public static class Program
                 continue;
             }
             int frames = 1;
-            if (words.Count > 0 && int.TryParse(words[words.Count - 1], out frames))
+            if (words.Count > 0 && int.TryParse(words[words.Count - 1], out int count))
             {
+                frames = count;
                 words.RemoveAt(words.Count - 1);
-            }
-            else
-            {
-                frames = 1;
             }
             string unknown = words.FirstOrDefault(w => !Enum.GetNames<KeyCode>().Contains(w));
             if (unknown != null)
