@@ -25,6 +25,10 @@ public class BossHP : MonoBehaviour
     }
     public void TakeDamage(double damage)
     {
+        if (currentHP <= 0) // Ya muerto: no morir otra vez
+        {
+            return;
+        }
         playerAudio.Play();
         currentHP -= damage;
 

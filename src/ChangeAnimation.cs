@@ -28,7 +28,7 @@ public class ChangeAnimation : StateMachineBehaviour
                 animS.typePrefix = "d";
                 animS.loadAnimatorController();
             }
-            else if (animS.typePrefix != "s" && recursosSpeed >= 5)
+            else if (animS.typePrefix != "s" && recursosSpeed >= 5 && recursosSpeed > recursosDamage && recursosSpeed > recursosDefense)
             {
                 animS.typePrefix = "s";
                 animS.loadAnimatorController();

@@ -33,6 +33,7 @@ public class EnemyHP : MonoBehaviour
 
     void Death()
     {
+        enabled = false; // Morir una sola vez
         tree.recursos += 3;
         playerHealth.currentHP += 40; //ganar vida al matar a un enemigo
 

@@ -29,7 +29,7 @@ public class EnemyIA : MonoBehaviour
 
         MaxX = Random.Range(1, 3); //valores aleatorios dentro del rango
         MaxY = Random.Range(1, 3);
-        Rango = Random.Range(1, 2);
+        Rango = Random.Range(1f, 2f);
 
 
         Mover = GenerarMovimiento();  // Genera un vector en el rango establecido

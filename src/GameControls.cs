@@ -40,6 +40,7 @@ public class GameControls : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.T))
         {
+            Time.timeScale = 1; // Reiniciar también desde la pausa
             SceneManager.LoadScene(0);
         }
     }

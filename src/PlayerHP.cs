@@ -33,6 +33,10 @@ public class PlayerHP : MonoBehaviour
     }
     public void TakeDamage(float dmgAmount)
     {
+        if (currentHP <= 0) // Ya muerto: no morir otra vez
+        {
+            return;
+        }
         playerAudio.Play();
         currentHP -= dmgAmount;
 

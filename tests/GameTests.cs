@@ -104,6 +104,10 @@ public class GameTests
         Assert.Equal(-20, boss.GetComponent<BossHP>().currentHP);
         Assert.Equal(10000, Get<SkillTree>("Player").recursos);
         Assert.Equal("Death", boss.GetComponent<Animator>().state);
+        Play(20);
+        Face(boss);
+        Play(1, KeyCode.Mouse0);
+        Assert.Equal(10000, Get<SkillTree>("Player").recursos);
     }
 
     [Fact]
@@ -181,6 +185,7 @@ public class GameTests
         Assert.True(Get<SkillTree>("Player").recursos >= 3);
         Assert.True(Get<PlayerHP>("Player").currentHP >= 140);
         Play(30);
+        Assert.Equal(3, Get<SkillTree>("Player").recursos);
         Assert.DoesNotContain(enemy, Engine.Objects);
     }
 
@@ -243,6 +248,9 @@ public class GameTests
         Vector3 where = Find("Player").transform.position;
         Play(5, KeyCode.D);
         Assert.True(Find("Player").transform.position == where);
+        health.TakeDamage(10);
+        Play(1);
+        Assert.Contains(health.gameObject, Engine.Objects);
     }
 
     [Fact]
@@ -334,7 +342,13 @@ public class GameTests
         Play(1, KeyCode.W);
         Play(2);
         Assert.Equal("a_beetle", animator.runtimeAnimatorController.name);
-        Buy("Speed00", "Speed11", "Speed12", "Speed21", "Speed22");
+        Buy("Speed00", "Speed11");
+        Play(1, KeyCode.W);
+        Play(2);
+        Assert.Equal("a_beetle", animator.runtimeAnimatorController.name);
+        Play(1);
+        Assert.Equal("a_beetle", animator.runtimeAnimatorController.name);
+        Buy("Speed12", "Speed21", "Speed22");
         Play(1, KeyCode.W);
         Play(2);
         Assert.Equal("s_beetle", animator.runtimeAnimatorController.name);
@@ -379,6 +393,9 @@ public class GameTests
         Play(1, KeyCode.T);
         Assert.NotSame(player, Find("Player"));
         Assert.True(Find("Player").transform.position == new Vector3(0, 0));
+        Play(10, KeyCode.P);
+        Play(1, KeyCode.T);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
