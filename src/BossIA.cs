@@ -100,12 +100,10 @@ public class BossIA : MonoBehaviour
 
     public Vector3 GenerarMovimiento()
     {
-        Vector3 R;
         float x = Random.Range(localX, localX + MaxX); //X a mover
         float y = Random.Range(localY, localY + MaxY); //Y a mover
 
-        R = new Vector3(x, y, 0);
-        return R;
+        return new Vector3(x, y, 0);
     }
 
     public bool DetectarEnemigo()

@@ -76,12 +76,10 @@ public class EnemyIA : MonoBehaviour
 
     public Vector3 GenerarMovimiento()
     {
-        Vector3 R;
         float x = Random.Range(localX, localX + MaxX); //X a mover
         float y = Random.Range(localY, localY + MaxY); //Y a mover
 
-        R = new Vector3(x, y, 0);
-        return R;
+        return new Vector3(x, y, 0);
     }
 
     public void MirarBlanco(Vector3 Target)

@@ -27,8 +27,7 @@ public class PlayerHabilities : MonoBehaviour
 
     public void Jump()
     {
-        Vector3 tr = T.transform.position;
-        transform.position = tr;
+        transform.position = T.transform.position;
     }
 
     public void Stun()
