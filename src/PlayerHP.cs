@@ -23,7 +23,7 @@ public class PlayerHP : MonoBehaviour
 
     void Update()
     {
-        HPBar.size = currentHP / 100; // Actualizar la barra de vida
+        HPBar.size = currentHP / HP; // Actualizar la barra de vida
         
         if(isDead)
         {
